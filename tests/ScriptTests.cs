@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The stand-in's state is shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ScriptTests : IDisposable
+{
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    public ScriptTests()
+    {
+        Engine.Reset();
+        Console.SetOut(output);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        SceneManager.sceneBuilder = null;
+    }
+
+    static GameObject Make<T>(string name) where T : MonoBehaviour, new()
+    {
+        GameObject made = new GameObject(name);
+        made.AddComponent<T>();
+        return made;
+    }
+
+    static void Click(GameObject clicked)
+    {
+        clicked.SendMessage("OnMouseDown");
+        Engine.Frame();
+    }
+
+    // What read gives, frame by frame for that long, each change once.
+    static List<Vector3> Watch(Func<Vector3> read, double seconds)
+    {
+        List<Vector3> seen = new List<Vector3> { read() };
+        for (double end = Engine.time + seconds; Engine.time < end;)
+        {
+            Engine.Frame();
+            if (!read().Equals(seen[seen.Count - 1])) seen.Add(read());
+        }
+        return seen;
+    }
+
+    static rollDice MakeDice()
+    {
+        GameObject made = new GameObject("dice");
+        rollDice dice = made.AddComponent<rollDice>();
+        dice.dice = made.AddComponent<SpriteRenderer>();
+        dice.diceRoot = made.transform;
+        dice.diceSides = new Sprite[6];
+        for (int face = 0; face < 6; face++) dice.diceSides[face] = new Sprite { name = (face + 1).ToString() };
+        return dice;
+    }
+
+    static Text MakeLabel()
+    {
+        GameObject made = new GameObject("turn");
+        Text text = made.AddComponent<Text>();
+        made.AddComponent<TurnLabel>();
+        return text;
+    }
+
+    [Fact]
+    public void MainmenuOpensStorePagesQuitsOnEscapeAndLoadsTheBoard()
+    {
+        string loaded = null;
+        SceneManager.sceneBuilder = name => loaded = name;
+        foreach (string name in new[] { "langurburja", "rateus", "othergames" }) Make<Mainmenu>(name);
+        Click(GameObject.Find("rateus"));
+        Click(GameObject.Find("othergames"));
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.langurburja", output.ToString());
+        Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio", output.ToString());
+        Assert.False(Application.quitRequested);
+        Input.held.Add(KeyCode.Escape);
+        Engine.Frame();
+        Assert.True(Application.quitRequested);
+        Click(GameObject.Find("langurburja"));
+        Assert.Equal("LangurBurja", loaded);
+        Assert.Null(GameObject.Find("rateus"));
+    }
+
+    [Fact]
+    public void DiceRollsWhenHoIsZeroAndOnAClickAndShowsTheFaceItLandsOn()
+    {
+        rollDice dice = MakeDice();
+        Engine.Frame();
+        Assert.Equal(1, PlayerPrefs.GetInt("ho"));
+        Assert.Equal(1.5f, dice.transform.localScale.x);
+        for (int roll = 0; roll < 2; roll++)
+        {
+            Engine.Run(1);
+            int face = PlayerPrefs.GetInt("currentdice");
+            Assert.InRange(face, 1, 6);
+            Assert.Same(dice.diceSides[face - 1], dice.dice.sprite);
+            Assert.Equal(new Vector3(1, 1, 1), dice.transform.localScale);
+            PlayerPrefs.SetInt("currentdice", 0);
+            Click(dice.gameObject);
+        }
+    }
+
+    [Fact]
+    public void RedEntersOnASixOnItsTurnAndWalksByTheDice()
+    {
+        Transform red = Make<redmovement>("red").transform;
+        PlayerPrefs.SetInt("currentdice", 6);
+        Engine.Run(2.1);
+        Assert.Equal(new Vector3(), red.position);
+        PlayerPrefs.SetInt("redturn", 1);
+        Engine.Run(2);
+        PlayerPrefs.SetInt("currentdice", 3);
+        Vector3[] squares = { new Vector3(-2.57f, 0.818f, 1), new Vector3(-2.139f, 0.818f, 1), new Vector3(-1.722f, 0.818f, 1), new Vector3(-1.296f, 0.818f, 1) };
+        Assert.Equal(squares, Watch(() => red.position, 3));
+    }
+
+    // A click at home with no 6 leaves the piece; a click with a 6 enters, a later one walks 2 squares on.
+    static void PieceEntersOnASixAndWalksByTheDice<T>(params Vector3[] squares) where T : MonoBehaviour, new()
+    {
+        GameObject piece = Make<T>("piece");
+        Engine.Frame();
+        Click(piece);
+        Assert.Equal(new Vector3(), piece.transform.position);
+        PlayerPrefs.SetInt("currentdice", 6);
+        Click(piece);
+        Assert.Equal(squares[0], piece.transform.position);
+        PlayerPrefs.SetInt("currentdice", 2);
+        Click(piece);
+        Assert.Equal(squares, Watch(() => piece.transform.position, 1));
+    }
+
+    [Fact]
+    public void YellowEntersOnASixWalksByTheDiceAndHandsTheDiceOn()
+    {
+        PieceEntersOnASixAndWalksByTheDice<YellowMovement>(new Vector3(2.537f, -0.025f, 1), new Vector3(2.115f, -0.025f, 1), new Vector3(1.669f, -0.025f, 1));
+        Assert.Equal(0, PlayerPrefs.GetInt("ho"));
+    }
+
+    [Fact]
+    public void BlueEntersOnASixAndWalksByTheDice()
+    {
+        PieceEntersOnASixAndWalksByTheDice<bluemovement>(new Vector3(-0.461f, -2.188f, 1), new Vector3(-0.461f, -1.755f, 1), new Vector3(-0.461f, -1.333f, 1));
+    }
+
+    [Fact]
+    public void APieceThatOverrunsItsTrackEndsOnlyItsOwnWalk()
+    {
+        GameObject blue = Make<bluemovement>("blue");
+        Text label = MakeLabel();
+        for (int click = 0; click < 11; click++)
+        {
+            PlayerPrefs.SetInt("currentdice", 6);
+            Click(blue);
+            Engine.Run(1.5);
+        }
+        Assert.Contains("IndexOutOfRangeException", output.ToString());
+        Assert.Equal(new Vector3(-0.051f, -0.047f, 1), blue.transform.position);
+        PlayerPrefs.SetInt("redturn", 1);
+        Engine.Frame();
+        Assert.Equal("RED TURN", label.text);
+    }
+
+    [Fact]
+    public void TurnLabelNamesRedOnItsTurnElseYellow()
+    {
+        Text label = MakeLabel();
+        Engine.Frame();
+        Assert.Equal("Yellow turn", label.text);
+        PlayerPrefs.SetInt("redturn", 1);
+        Engine.Frame();
+        Assert.Equal("RED TURN", label.text);
+    }
+
+    [Fact]
+    public void CheckBlinksTheRedPieceOnRedsTurnAndStopsOffIt()
+    {
+        Transform red = Make<check>("red").transform;
+        Vector3 small = new Vector3(0.3f, 0.3f, 0.3f);
+        red.localScale = small;
+        Assert.Equal(new[] { small }, Watch(() => red.localScale, 1));
+        PlayerPrefs.SetInt("redturn", 1);
+        List<Vector3> blinked = Watch(() => red.localScale, 1);
+        Assert.Contains(new Vector3(0.35f, 0.35f, 0.35f), blinked);
+        Assert.Contains(new Vector3(0.3f, 0.3f, 0.35f), blinked);
+        PlayerPrefs.SetInt("redturn", 0);
+        Engine.Run(0.2);
+        Assert.Single(Watch(() => red.localScale, 1));
+    }
+
+    [Fact]
+    public void PositioncheckLogsItsSpotAtStart()
+    {
+        Make<Positioncheck>("red").transform.position = new Vector3(1.5f, -2, 1);
+        Engine.Frame();
+        Assert.Contains("x1.5" + Environment.NewLine + "Y-2", output.ToString());
+    }
+}
