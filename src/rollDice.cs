@@ -55,6 +55,7 @@ public class rollDice : MonoBehaviour
         x = randomDiceSide + 1;
         diceRoot.transform.localScale = new Vector3(1f, 1f, 1f);
         PlayerPrefs.SetInt("currentdice", x);
+        PlayerPrefs.SetInt("redturn", 1 - PlayerPrefs.GetInt("redturn"));
     }
 
 

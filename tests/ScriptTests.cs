@@ -122,6 +122,24 @@ public class ScriptTests : IDisposable
         Assert.Equal(squares, Watch(() => red.position, 3));
     }
 
+    [Fact]
+    public void LandingRollsHandTheTurnToRedAndBack()
+    {
+        MakeDice();
+        Transform red = Make<redmovement>("red").transform;
+        Text label = MakeLabel();
+        Engine.Run(1);
+        Assert.Equal("RED TURN", label.text);
+        PlayerPrefs.SetInt("currentdice", 6);
+        Engine.Run(2);
+        Vector3 entered = new Vector3(-2.57f, 0.818f, 1);
+        Assert.Equal(entered, red.position);
+        Assert.Equal("Yellow turn", label.text);
+        PlayerPrefs.SetInt("currentdice", 3);
+        Engine.Run(1.5);
+        Assert.Equal(entered, red.position);
+    }
+
     // A click at home with no 6 leaves the piece; a click with a 6 enters, a later one walks 2 squares on.
     static void PieceEntersOnASixAndWalksByTheDice<T>(params Vector3[] squares) where T : MonoBehaviour, new()
     {
