@@ -82,20 +82,21 @@ namespace UnityEngine
         // Runs the coroutine at once up to its first yield, as Unity does.
         public void StartCoroutine(string methodName)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Coroutine coroutine = new Coroutine { name = methodName, body = (IEnumerator)method.Invoke(this, null) };
+            Coroutine coroutine = new Coroutine { name = methodName, body = (IEnumerator)Method(methodName).Invoke(this, null) };
             coroutines.Add(coroutine);
             Advance(coroutine);
         }
 
         public void StopCoroutine(string methodName) => coroutines.RemoveAll(c => c.name == methodName);
 
+        // Found by name, private or public, as Unity finds its messages.
+        MethodInfo Method(string methodName) => GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
         internal void Send(string methodName)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             try
             {
-                method?.Invoke(this, null);
+                Method(methodName)?.Invoke(this, null);
             }
             catch (TargetInvocationException e)
             {
@@ -139,20 +140,23 @@ namespace UnityEngine
         {
             time += step;
             List<MonoBehaviour> scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            // A scene loaded during the frame ends the old scene's scripts at once.
+            bool inScene(MonoBehaviour script) => objects.Contains(script.gameObject);
             foreach (MonoBehaviour script in scripts.Where(s => !s.started))
             {
                 script.started = true;
-                if (objects.Contains(script.gameObject)) script.Send("Start");
+                if (inScene(script)) script.Send("Start");
             }
-            foreach (MonoBehaviour script in scripts)
-                if (objects.Contains(script.gameObject)) script.Send("Update");
-            foreach (MonoBehaviour script in scripts)
-                if (objects.Contains(script.gameObject)) script.ResumeCoroutines();
+            foreach (MonoBehaviour script in scripts.Where(inScene))
+                script.Send("Update");
+            foreach (MonoBehaviour script in scripts.Where(inScene))
+                script.ResumeCoroutines();
         }
 
         public static void Run(double seconds)
         {
-            for (int frame = 0; frame < Math.Max(1, Math.Round(seconds / step)); frame++)
+            double frames = Math.Max(1, Math.Round(seconds / step));
+            for (int frame = 0; frame < frames; frame++)
                 Frame();
         }
 
