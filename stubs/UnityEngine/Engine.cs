@@ -43,7 +43,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string name { get => gameObject.name; set => gameObject.name = value; }
+        public string name => gameObject.name;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
