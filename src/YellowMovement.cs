@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class YellowMovement : MonoBehaviour
 {
-    Vector3[] move = new Vector3[60];
+    Vector3[] move = new Vector3[57];
     int pos;
     int initpos = -1;
     int khel;
@@ -126,7 +126,7 @@ public class YellowMovement : MonoBehaviour
 
 
         }
-        else if (initpos != -1)
+        else if (initpos != -1 && pos + PlayerPrefs.GetInt("currentdice") <= move.Length)
         {
             if (initpos == 0)
             {

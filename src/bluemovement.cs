@@ -85,7 +85,7 @@ public class bluemovement : MonoBehaviour {
 
 
         }
-        else if (initpos != -1)
+        else if (initpos != -1 && pos + PlayerPrefs.GetInt("currentdice") <= move.Length)
         {
             if (initpos == 0)
             {

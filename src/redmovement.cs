@@ -129,7 +129,7 @@ public class redmovement : MonoBehaviour
 
 
             }
-            else if (initpos != -1)
+            else if (initpos != -1 && pos + PlayerPrefs.GetInt("currentdice") <= move.Length)
             {
                 if (initpos == 0)
                 {

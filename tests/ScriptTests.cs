@@ -168,22 +168,29 @@ public class ScriptTests : IDisposable
         PieceEntersOnASixAndWalksByTheDice<bluemovement>(new Vector3(-0.461f, -2.188f, 1), new Vector3(-0.461f, -1.755f, 1), new Vector3(-0.461f, -1.333f, 1));
     }
 
-    [Fact]
-    public void APieceThatOverrunsItsTrackEndsOnlyItsOwnWalk()
+    // Ten 6s bring the piece in and 54 squares on; the next 6 would overrun and is not walked, a 2 ends the track.
+    static void PieceStopsAtTheEndOfItsTrack<T>(int redturn, Vector3 last) where T : MonoBehaviour, new()
     {
-        GameObject blue = Make<bluemovement>("blue");
-        Text label = MakeLabel();
-        for (int click = 0; click < 11; click++)
+        Engine.Reset();
+        PlayerPrefs.SetInt("redturn", redturn);
+        GameObject piece = Make<T>("piece");
+        Engine.Frame();
+        foreach (int face in new[] { 6, 6, 6, 6, 6, 6, 6, 6, 6, 6, 6, 2 })
         {
-            PlayerPrefs.SetInt("currentdice", 6);
-            Click(blue);
+            PlayerPrefs.SetInt("currentdice", face);
+            Click(piece);
             Engine.Run(1.5);
         }
-        Assert.Contains("IndexOutOfRangeException", output.ToString());
-        Assert.Equal(new Vector3(-0.051f, -0.047f, 1), blue.transform.position);
-        PlayerPrefs.SetInt("redturn", 1);
-        Engine.Frame();
-        Assert.Equal("RED TURN", label.text);
+        Assert.Equal(last, piece.transform.position);
+    }
+
+    [Fact]
+    public void APieceStopsAtTheEndOfItsTrack()
+    {
+        PieceStopsAtTheEndOfItsTrack<redmovement>(1, new Vector3(-0.453f, 0.386f, 1));
+        PieceStopsAtTheEndOfItsTrack<YellowMovement>(0, new Vector3(.239f, .386f, 1));
+        PieceStopsAtTheEndOfItsTrack<bluemovement>(0, new Vector3(-0.051f, -0.047f, 1));
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]
