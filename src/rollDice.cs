@@ -20,6 +20,7 @@ public class rollDice : MonoBehaviour
     {
 
 
+        StopCoroutine("RollTheDice");
         StartCoroutine("RollTheDice");
     }
 
@@ -29,6 +30,7 @@ public class rollDice : MonoBehaviour
         ho = PlayerPrefs.GetInt("ho");
         if (ho == 0)
         {
+            StopCoroutine("RollTheDice");
             StartCoroutine("RollTheDice");
             ho = 1;
             PlayerPrefs.SetInt("ho", 1);

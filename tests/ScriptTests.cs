@@ -96,6 +96,8 @@ public class ScriptTests : IDisposable
         Engine.Frame();
         Assert.Equal(1, PlayerPrefs.GetInt("ho"));
         Assert.Equal(1.5f, dice.transform.localScale.x);
+        // A click, then a hand-over, while a roll still turns: one roll lands, and the turn passes once.
+        Click(dice.gameObject);
         for (int roll = 0; roll < 2; roll++)
         {
             Engine.Run(1);
@@ -103,8 +105,10 @@ public class ScriptTests : IDisposable
             Assert.InRange(face, 1, 6);
             Assert.Same(dice.diceSides[face - 1], dice.dice.sprite);
             Assert.Equal(new Vector3(1, 1, 1), dice.transform.localScale);
+            Assert.Equal(1 - roll, PlayerPrefs.GetInt("redturn"));
             PlayerPrefs.SetInt("currentdice", 0);
             Click(dice.gameObject);
+            PlayerPrefs.SetInt("ho", 0);
         }
     }
 
