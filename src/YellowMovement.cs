@@ -74,6 +74,7 @@ public class YellowMovement : MonoBehaviour
 
     public void OnMouseDown()
     {
+        if (PlayerPrefs.GetInt("redturn") == 1) return;
         PlayerPrefs.SetInt("ho", 0);
         movemeroGoti();
     }

@@ -76,6 +76,7 @@ public class bluemovement : MonoBehaviour {
 
 
 	public void OnMouseDown()	{
+		if (PlayerPrefs.GetInt("redturn") == 1) return;
 		if (initpos == -1 && checkCurrentDice())
         {
             transform.position = new Vector3(move[0].x, move[0].y, 1);

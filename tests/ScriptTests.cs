@@ -144,7 +144,7 @@ public class ScriptTests : IDisposable
         Assert.Equal(entered, red.position);
     }
 
-    // A click at home with no 6 leaves the piece; a click with a 6 enters, a later one walks 2 squares on.
+    // A click at home with no 6 leaves the piece, and so does one on red's turn; a click with a 6 enters, a later one walks 2 squares on.
     static void PieceEntersOnASixAndWalksByTheDice<T>(params Vector3[] squares) where T : MonoBehaviour, new()
     {
         GameObject piece = Make<T>("piece");
@@ -152,6 +152,11 @@ public class ScriptTests : IDisposable
         Click(piece);
         Assert.Equal(new Vector3(), piece.transform.position);
         PlayerPrefs.SetInt("currentdice", 6);
+        PlayerPrefs.SetInt("redturn", 1);
+        Click(piece);
+        Assert.Equal(new Vector3(), piece.transform.position);
+        Assert.Equal(6, PlayerPrefs.GetInt("currentdice"));
+        PlayerPrefs.SetInt("redturn", 0);
         Click(piece);
         Assert.Equal(squares[0], piece.transform.position);
         PlayerPrefs.SetInt("currentdice", 2);
