@@ -62,12 +62,14 @@ public class check : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("redturn") == 1)
         {
-            StartCoroutine("blink");
+            if (chalcha == 0) StartCoroutine("blink");
+            chalcha = 1;
 
         }
         else
         {
             StopCoroutine("blink");
+            chalcha = 0;
         }
 
     }

@@ -221,9 +221,8 @@ public class ScriptTests : IDisposable
         red.localScale = small;
         Assert.Equal(new[] { small }, Watch(() => red.localScale, 1));
         PlayerPrefs.SetInt("redturn", 1);
-        List<Vector3> blinked = Watch(() => red.localScale, 1);
-        Assert.Contains(new Vector3(0.35f, 0.35f, 0.35f), blinked);
-        Assert.Contains(new Vector3(0.3f, 0.3f, 0.35f), blinked);
+        // One blink at a time: a change each half second.
+        Assert.Equal(new[] { small, new Vector3(0.35f, 0.35f, 0.35f), new Vector3(0.3f, 0.3f, 0.35f) }, Watch(() => red.localScale, 0.8));
         PlayerPrefs.SetInt("redturn", 0);
         Engine.Run(0.2);
         Assert.Single(Watch(() => red.localScale, 1));
