@@ -44,7 +44,6 @@ public class rollDice : MonoBehaviour
 
 
         int randomDiceSide = 0;
-        int x = 0;
         for (int i = 0; i <= 30; i++)
         {
             randomDiceSide = Random.Range(0, 6);
@@ -54,9 +53,8 @@ public class rollDice : MonoBehaviour
             diceRoot.transform.Rotate(new Vector3(0f, 0f, 10f));
             yield return new WaitForSeconds(0.01f);
         }
-        x = randomDiceSide + 1;
         diceRoot.transform.localScale = new Vector3(1f, 1f, 1f);
-        PlayerPrefs.SetInt("currentdice", x);
+        PlayerPrefs.SetInt("currentdice", randomDiceSide + 1);
         PlayerPrefs.SetInt("redturn", 1 - PlayerPrefs.GetInt("redturn"));
     }
 
